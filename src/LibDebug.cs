@@ -21,8 +21,8 @@ namespace Library
 			string name2 = name.Trim();
 			if (name2.Length > 0)
 			{
-				this.state = 1;
 				this.f_out = new FileStream(name2, FileMode.Create, FileAccess.Write);
+				this.state = 1;
 				return;
 			}
 			this.state = 0;

@@ -27,6 +27,9 @@ namespace Tests
 			Assert.False(debug.IsRecording);
 			debug.AppendText("late");
 			Assert.Equal("a  -73.14\r\n", File.ReadAllText(name));
+			Assert.Throws<DirectoryNotFoundException>(() => new Debug(Path.Combine(this.folder, "none", "debug.log")));
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 		}
 
 		[Fact]
