@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Library;
 
 
 namespace Library
@@ -104,8 +103,7 @@ namespace Library
 		{
 			if (this.state > 0)
 			{
-				int num = this.state;
-				if (num == 1)
+				if (this.state == 1)
 				{
 					this.f_out.Close();
 				}
@@ -138,8 +136,7 @@ namespace Library
 			}
 			UTF8Encoding utf8Encoding = new UTF8Encoding();
 			byte[] bytes = utf8Encoding.GetBytes(text);
-			int count = bytes.Length;
-			this.f_out.Write(bytes, 0, count);
+			this.f_out.Write(bytes, 0, bytes.Length);
 		}
 
 		private int state;
@@ -197,12 +194,11 @@ namespace Library
 				UTF8Encoding utf8Encoding = new UTF8Encoding();
 				// One tab per nesting level; Out below zero makes new string throw.
 				byte[] bytes = utf8Encoding.GetBytes(new string('\t', this.indent) + text + "\r\n");
-				int count = bytes.Length;
 				// Each tag opens, appends and closes the file, so New must run first to start
 				// empty.
 				FileStream fileStream = new FileStream(this.name, FileMode.Append, FileAccess.Write);
 				fileStream.Seek(0L, SeekOrigin.End);
-				fileStream.Write(bytes, 0, count);
+				fileStream.Write(bytes, 0, bytes.Length);
 				fileStream.Close();
 			}
 		}
