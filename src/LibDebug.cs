@@ -17,10 +17,10 @@ namespace Library
 
 		public Debug(string name)
 		{
-			string name2 = name.Trim();
-			if (name2.Length > 0)
+			string trimmed = name.Trim();
+			if (trimmed.Length > 0)
 			{
-				this.f_out = new FileStream(name2, FileMode.Create, FileAccess.Write);
+				this.f_out = new FileStream(trimmed, FileMode.Create, FileAccess.Write);
 				this.state = 1;
 				return;
 			}
@@ -72,17 +72,17 @@ namespace Library
 		{
 			if (this.state > 0)
 			{
-				string name2 = name.Trim();
-				if (name2.Length > 0 && File.Exists(name2))
+				string trimmed = name.Trim();
+				if (trimmed.Length > 0 && File.Exists(trimmed))
 				{
-					FileStream fileStream = new FileStream(name2, FileMode.Open, FileAccess.Read);
+					FileStream fileStream = new FileStream(trimmed, FileMode.Open, FileAccess.Read);
 					// The whole file is read in one call, so its length must fit in an int.
-					int num = (int)fileStream.Length;
-					byte[] array = new byte[num];
-					fileStream.Read(array, 0, num);
+					int length = (int)fileStream.Length;
+					byte[] bytes = new byte[length];
+					fileStream.Read(bytes, 0, length);
 					fileStream.Close();
 					UTF8Encoding utf8Encoding = new UTF8Encoding();
-					this.Write(utf8Encoding.GetString(array, 0, num));
+					this.Write(utf8Encoding.GetString(bytes, 0, length));
 				}
 			}
 		}
